@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class CameraPositioning : MonoBehaviour
+{
+
+    [SerializeField]
+    private float radius;
+    [SerializeField]
+    private float minSize;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        refreshPosition();
+    }
+
+    void refreshPosition () {
+
+        Camera.main.orthographicSize = Mathf.Max(radius * 1 / Camera.main.aspect, minSize);
+
+    }
+}
