@@ -59,6 +59,7 @@ public class GameTests {
     static bool showsMessage(MessageManager.MessageType type) => Object.FindObjectsOfType<SingleMessage>().Any(m => m.isTypeOf(type));
     static Maptile tile(Vector2 at) => GameManager.findTileAt(false, at);
     static Type typeAt(Vector2 at) => tile(at).doesContain() ? tile(at).getContainingObjectType() : nul;
+    static int objectsAt(Vector2 at) => Object.FindObjectsOfType<SpaceObject>().Count(o => Vector2.Distance(o.transform.position, at) < 0.01f);
 
     static void play() {
         find<MenuManager>().playGame();
@@ -147,6 +148,7 @@ public class GameTests {
         place(A);
         place(new Vector2(5, 5));
         Assert.Equal((planet, "119", "10"), (typeAt(A), text("Moves"), text("Score")));
+        Assert.Equal(1, objectsAt(B));
     }
 
     [Fact]
@@ -155,6 +157,7 @@ public class GameTests {
         play();
         place(B);
         Assert.Equal(new[] { nul, planet, nul, nul, nul }, new[] { A, B, C, D, E }.Select(typeAt));
+        Assert.Equal(new[] { 0, 1, 0, 0, 0 }, new[] { A, B, C, D, E }.Select(objectsAt));
         Assert.Equal("160", text("Score"));
     }
 
@@ -266,7 +269,7 @@ public class GameTests {
         click(centreNeighbours[0]);
         Engine.run(0.5f);
         Assert.Equal(120, SaveDataManager.current.numberOfMovesLeft);
-        Assert.NotNull(find<TimeDifference>());
+        Assert.Equal("-", find<TimeDifference>().GetComponent<TextMeshProUGUI>().text);
     }
 
     [Fact]
