@@ -125,7 +125,9 @@ public class GameTests {
     [Fact]
     public void playBuildsTheGame() {
         find<MenuManager>().playGame();
-        Engine.run(0.5f);
+        Engine.run(0.2f);
+        Assert.InRange(named<Image>("Play").transform.localScale.x, 0, 0.9f);
+        Engine.run(0.3f);
         Assert.Equal(("0", "00:00"), (text("Score"), text("SpeedRun")));
         Engine.run(5);
         Assert.Equal(30, Object.FindObjectsOfType<Maptile>().Count(t => t != CenterMapTile.inst));
@@ -197,7 +199,11 @@ public class GameTests {
     public void scoreObjectsReachTheScoreAndTheHighScoreOnlyRises() {
         saveGame(stardust, stardust, (A, stardust), (D, stardust));
         play();
-        place(B);
+        click(B);
+        Engine.run(0.4f);
+        SaveDataManager.Save();
+        Assert.Equal(("0", 40), (text("Score"), SaveDataManager.current.highScore));
+        Engine.run(2);
         Assert.Equal(("40", "40"), (text("Score"), text("High")));
         ScoreManager.setScore(0);
         ScoreManager.instance.addScore(10);
