@@ -15,14 +15,7 @@ public class SingleMessage : MonoBehaviour {
 			transform.localScale = Vector3.zero;
 		}
 		yield return new WaitForSeconds(delay);
-
-		Vector3 startScale = transform.localScale;
-		Vector3 targetScale = show ? Vector3.one : Vector3.zero;
-		for (float done = 0; done < 1;) {
-			done += Time.deltaTime / fadeTime;
-			transform.localScale = Vector3.Lerp(startScale, targetScale, done);
-			yield return null;
-		}
+		yield return StartCoroutine(FadeWobbleUIScript.scaleTo(transform, show ? Vector3.one : Vector3.zero, fadeTime));
 
 		if (!show) {
 			Destroy(gameObject);

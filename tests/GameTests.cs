@@ -92,14 +92,20 @@ public class GameTests {
         Assert.Equal(("sfx on", "music on"), (image("Sfx"), image("Music")));
     }
 
+    static void opensAndCloses(MessageManager.MessageType type, Action open, Action close) {
+        open();
+        Engine.run(2);
+        Assert.True(showsMessage(type));
+        close();
+        Engine.run(1);
+        Assert.False(showsMessage(type));
+    }
+
     [Fact]
     public void tutorialMessageOpensAndCloses() {
         find<ButtonEvent>().closeTutorialMessage();
         Engine.run(1);
-        Assert.False(showsMessage(MessageManager.MessageType.tutorial));
-        find<ButtonEvent>().openTutorialMessage();
-        Engine.run(1);
-        Assert.True(showsMessage(MessageManager.MessageType.tutorial));
+        opensAndCloses(MessageManager.MessageType.tutorial, find<ButtonEvent>().openTutorialMessage, find<ButtonEvent>().closeTutorialMessage);
     }
 
     [Fact]
@@ -247,12 +253,7 @@ public class GameTests {
 
     [Fact]
     public void getMovesMessageOpensAndCloses() {
-        find<ButtonEvent>().openGetMovesMessage();
-        Engine.run(2);
-        Assert.True(showsMessage(MessageManager.MessageType.getMoves));
-        find<ButtonEvent>().closeGetMovesMessage();
-        Engine.run(1);
-        Assert.False(showsMessage(MessageManager.MessageType.getMoves));
+        opensAndCloses(MessageManager.MessageType.getMoves, find<ButtonEvent>().openGetMovesMessage, find<ButtonEvent>().closeGetMovesMessage);
     }
 
     [Fact]
