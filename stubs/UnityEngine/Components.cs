@@ -115,7 +115,7 @@ public enum LoadSceneMode { Single, Additive }
 
 public readonly record struct Scene(string name, int buildIndex);
 
-// Scenes load in single mode, at the end of the frame.
+// Scenes load in single mode, at the start of the next frame.
 public static class SceneManager {
     public static event Action<Scene, LoadSceneMode> sceneLoaded;
     internal static void loaded(Scene scene) => sceneLoaded?.Invoke(scene, LoadSceneMode.Single);

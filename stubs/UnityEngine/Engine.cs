@@ -194,11 +194,11 @@ public static class Engine {
     internal static void load(string name) => pending = name;
 
     public static void frame() {
+        if (pending != null) open();
         foreach (MonoBehaviour b in behaviours()) if (!b.started && live(b)) { b.started = true; send(b, "Start"); }
         foreach (MonoBehaviour b in behaviours()) if (b.started && live(b)) send(b, "Update");
         foreach (MonoBehaviour b in behaviours())
             foreach (Coroutine c in b.routines.ToList()) if (live(b) && c.ready) c.step();
-        if (pending != null) open();
         frames++;
         time += Time.deltaTime;
         released = false;
