@@ -105,7 +105,7 @@ public static class Application {
     public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
     public static int targetFrameRate;
     // A folder on this machine; tests point it at a temporary folder.
-    public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "HexMerge");
+    public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "HexMerge");
     public static void OpenURL(string url) => Console.WriteLine("Open URL: " + url);
 }
 }
