@@ -66,7 +66,7 @@ public class CenterMapTile : Maptile
         allEffects.Clear();
 
         foreach (Vector2 pos in neighbourPositions) {
-            Maptile newNeighbour = GameManager.findTileAt(false, Map.instance.transform.localToWorldMatrix * pos);
+            Maptile newNeighbour = GameManager.findTileAt(false, Map.instance.transform.localToWorldMatrix.MultiplyPoint(pos));
             if (newNeighbour) {
                 neighbours.Add(newNeighbour);
                 StartCoroutine(newNeighbour.GetComponent<colorFlash>().setNormalColor(color));

@@ -10,7 +10,7 @@ public class ConnectionEffect :MonoBehaviour   {
 		tile1 = tile1C;
 		tile2 = tile2C;
 		transform.position = (Vector2)(tile1.transform.position + tile2.transform.position) / 2;
-		transform.rotation = Quaternion.LookRotation(tile2.transform.position, Vector3.up);
+		transform.rotation = Quaternion.LookRotation(tile2.transform.position - tile1.transform.position, Vector3.up);
 		gameObject.SetActive(false);
 	}
 	public void refreshState() {

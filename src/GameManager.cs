@@ -17,7 +17,7 @@ public class GameManager : MonoBehaviour {
 
 	[SerializeField] private float combiningTime = .3f;
 
-	void Start () {
+	void Awake () {
 
 		if (!instance) {
 			instance = this;	

@@ -22,8 +22,8 @@ public class Map : MonoBehaviour
     public static Map instance;
 
 
-    // Start is called before the first frame update
-    void Start()
+    // Awake is called before any Start, so the StartManager finds the map
+    void Awake()
     {
         if (!instance) {
             instance = this;
@@ -85,7 +85,7 @@ public class Map : MonoBehaviour
         GameManager.instance.spawnObject(center, data.levelType, false, false, Vector2.zero);
         foreach(SpaceObjectSaveData spaceObjectData in data.allSpaceObjects) {
             yield return new WaitForSeconds(GameManager.getCombiningTime() / 4);
-            Maptile tileToSpawnOn = GameManager.findTileAt(false, transform.localToWorldMatrix * new Vector2(spaceObjectData.posX, spaceObjectData.posY));
+            Maptile tileToSpawnOn = GameManager.findTileAt(false, transform.localToWorldMatrix.MultiplyPoint(new Vector2(spaceObjectData.posX, spaceObjectData.posY)));
             GameManager.instance.spawnObject(tileToSpawnOn, spaceObjectData.objectType, false, false, Vector2.zero);
         }
         yield return new WaitForSeconds(GameManager.getCombiningTime());

@@ -17,7 +17,7 @@ public class MessageManager : MonoBehaviour {
 	[SerializeField] MessageData[] allMessageDatas;
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		if (!instance) {
 			instance = this;
 		}

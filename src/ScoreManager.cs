@@ -19,7 +19,7 @@ public class ScoreManager : MonoBehaviour {
     private List<scoreSpawnContainer> scoreQueue = new List<scoreSpawnContainer>();
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
         if (!instance) {
 			instance = this;
 		}

@@ -23,7 +23,7 @@ public class SpeedRunManager : MonoBehaviour
 
     public static SpeedRunManager instance;
 
-    private void Start() {
+    private void Awake() {
         if (!instance) {
             instance = this;
         } else {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -140,6 +141,19 @@ public class GameTests {
         Assert.Equal(stardust, CenterMapTile.inst.getContainingObjectType());
         Assert.Equal(4, SelectionManager.getCurrentQueue().Count);
         Assert.Equal("game music", music.clip.name);
+        Assert.True(GameManager.canPlayerPlay());
+
+        // Unity runs a scene's Starts in no set order: here the StartManager's comes first, in the program's first game.
+        Engine.addScene("Game, StartManager first", () => {
+            GameObject start = new GameObject("StartManager", typeof(StartManager));
+            GameObject[] roots = (GameObject[])typeof(Scenes).GetMethod("buildGame", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            roots[^1] = start;
+            return roots;
+        });
+        (GameManager.instance, Map.instance, ScoreManager.instance, SpeedRunManager.instance) = (null, null, null, null);
+        SceneManager.LoadScene("Game, StartManager first");
+        Engine.run(5);
+        Assert.Equal(30, Object.FindObjectsOfType<Maptile>().Count(t => t != CenterMapTile.inst));
         Assert.True(GameManager.canPlayerPlay());
     }
 

@@ -30,20 +30,12 @@ public struct Vector3 {
     }
 }
 
-// A Vector2 converts with w = 0, so a matrix leaves its translation out.
-public struct Vector4 {
-    public float x, y, z, w;
-    public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-    public static implicit operator Vector4(Vector2 v) => new Vector4(v.x, v.y, 0, 0);
-    public static implicit operator Vector2(Vector4 v) => new Vector2(v.x, v.y);
-}
-
 // A translation and scale (no rotation is applied).
 public struct Matrix4x4 {
     readonly Vector3 translation, scale;
     internal Matrix4x4(Vector3 translation, Vector3 scale) { this.translation = translation; this.scale = scale; }
-    public static Vector4 operator *(Matrix4x4 m, Vector4 v) => new Vector4(m.scale.x * v.x + m.translation.x * v.w,
-        m.scale.y * v.y + m.translation.y * v.w, m.scale.z * v.z + m.translation.z * v.w, v.w);
+    public Vector3 MultiplyPoint(Vector3 v) =>
+        new Vector3(scale.x * v.x + translation.x, scale.y * v.y + translation.y, scale.z * v.z + translation.z);
 }
 
 public struct Quaternion {
