@@ -75,12 +75,7 @@ public class MoveManager : MonoBehaviour
     }
 
     public static void updateNumber() {
-        try {
-            instance.moveText.text = SaveDataManager.current.numberOfMovesLeft.ToString();
-        } catch (Exception) {
-            throw;
-        }
-        
+        instance.moveText.text = SaveDataManager.current.numberOfMovesLeft.ToString();
     }
 
     public static void watchedAd() {
