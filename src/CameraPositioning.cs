@@ -16,7 +16,7 @@ public class CameraPositioning : MonoBehaviour
 
     void refreshPosition () {
 
-        Camera.main.orthographicSize = Mathf.Max(radius * 1 / Camera.main.aspect, minSize);
+        Camera.main.orthographicSize = Mathf.Max(radius / Camera.main.aspect, minSize);
 
     }
 }

@@ -43,8 +43,7 @@ public class MoveManager : MonoBehaviour
     }
 
     public TimeSpan getCurrentWaitingTime() {
-        TimeSpan difference = SaveDataManager.current.nextReplenishTime - DateTime.Now;
-        return difference;
+        return SaveDataManager.current.nextReplenishTime - DateTime.Now;
     }
 
     void makeNewTargetTime() {

@@ -37,7 +37,7 @@ public class ScoreManager : MonoBehaviour {
         }
 
         int amountToSpawnFloored = (int)amountToSpawn;
-        amountToSpawn = amountToSpawn - (int)amountToSpawn;
+        amountToSpawn = amountToSpawn - amountToSpawnFloored;
 
         foreach (scoreSpawnContainer scoreThing in scoreQueue) {
             //firstly find the amount that this score should spawn
@@ -139,13 +139,7 @@ public class ScoreManager : MonoBehaviour {
     }
 
     public static Vector2 getScoreTextWorldPos() {
-        RectTransform rect = instance.ScoreIconTransform;
-
-        Vector2 globalScreen = Camera.main.ScreenToWorldPoint(rect.position);
-
-        
-
-        return globalScreen;
+        return Camera.main.ScreenToWorldPoint(instance.ScoreIconTransform.position);
     }
     
 }
